@@ -107,6 +107,12 @@ namespace emissaryRT
             base.PerformLayout();
         }
 
+        private void FormEmail_Load(object sender, EventArgs e)
+        {
+            // The request to send: the licence number typed in the owner, and this computer's name.
+            this.sendBox.Text = ((FormRegistration) base.Owner).licenseBox.Text + Environment.NewLine + Environment.MachineName;
+        }
+
         private void cancelButton_Click(object sender, EventArgs e)
         {
             base.Close();

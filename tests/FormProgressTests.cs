@@ -37,6 +37,17 @@ public unsafe class FormProgressTests
             form.incProgress();
             Assert.Equal(50, form.progressBar1.Value);
         }
+        using (FormProgress form = new FormProgress("Job of 100", 100, true, &cancelled))
+        {
+            Assert.False(form.Visible);
+            for (int i = 0; i < 99; i++)
+            {
+                form.incProgress();
+            }
+            Wait();
+            form.incProgress();
+            Assert.Equal(100, form.progressBar1.Value);
+        }
     }
 
     [Fact]

@@ -77,7 +77,7 @@ namespace emissaryRT
             // 250 calls advance about 83 steps.
             if (passSize >= 100)
             {
-                this.progressResolution = passSize / 100;
+                this.progressResolution = (passSize - 1) / 100;
                 this.progressResolution++;
                 this.progressBar1.Maximum = 100;
             }

@@ -7,10 +7,16 @@ using Xunit;
 
 public unsafe class FormProgressTests
 {
-    // Lets more than the 50 ms between bar updates pass, so the next call reaches the bar.
-    private static void Wait()
+    // Makes the given number of calls, and lets more than the 50 ms between bar updates pass
+    // before the last, so that it reaches the bar.
+    private static void Advance(FormProgress form, int calls)
     {
+        for (int i = 1; i < calls; i++)
+        {
+            form.incProgress();
+        }
         Thread.Sleep(60);
+        form.incProgress();
     }
 
     [Fact]
@@ -22,30 +28,15 @@ public unsafe class FormProgressTests
             Assert.False(cancelled);
             Assert.False(form.Visible);
             Assert.Equal(50, form.progressBar1.Maximum);
-            for (int i = 0; i < 10; i++)
-            {
-                form.incProgress();
-            }
-            Wait();
-            form.incProgress();
+            Advance(form, 11);
             Assert.Equal(11, form.progressBar1.Value);
-            for (int i = 0; i < 60; i++)
-            {
-                form.incProgress();
-            }
-            Wait();
-            form.incProgress();
+            Advance(form, 61);
             Assert.Equal(50, form.progressBar1.Value);
         }
         using (FormProgress form = new FormProgress("Job of 100", 100, true, &cancelled))
         {
             Assert.False(form.Visible);
-            for (int i = 0; i < 99; i++)
-            {
-                form.incProgress();
-            }
-            Wait();
-            form.incProgress();
+            Advance(form, 100);
             Assert.Equal(100, form.progressBar1.Value);
         }
     }
@@ -59,12 +50,7 @@ public unsafe class FormProgressTests
             Assert.True(form.Visible);
             Assert.Equal("Large job", form.titleLabel.Text);
             Assert.Equal(100, form.progressBar1.Maximum);
-            for (int i = 0; i < 5; i++)
-            {
-                form.incProgress();
-            }
-            Wait();
-            form.incProgress();
+            Advance(form, 6);
             Assert.Equal(2, form.progressBar1.Value);
         }
     }

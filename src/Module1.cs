@@ -8,7 +8,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The native class's copy: the 12 bytes of source go into target.
     /// </summary>
-    internal static void bcn(NativeBlock* target, NativeBlock* source)
+    internal static void copyNativeBlock(NativeBlock* target, NativeBlock* source)
     {
         *target = *source;
     }
@@ -16,7 +16,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The native class's release: the block is cleared.
     /// </summary>
-    internal static void bfj(NativeBlock* block)
+    internal static void releaseNativeBlock(NativeBlock* block)
     {
         *block = default(NativeBlock);
     }

@@ -10,12 +10,12 @@ internal struct NativeBlock
     [SpecialName]
     public static unsafe void CopyFrom(NativeBlock* target, NativeBlock* source)
     {
-        Module1.bcn(target, source);
+        Module1.copyNativeBlock(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeBlock* block)
     {
-        Module1.bfj(block);
+        Module1.releaseNativeBlock(block);
     }
 }

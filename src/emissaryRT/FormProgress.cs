@@ -33,7 +33,7 @@ namespace emissaryRT
                 // The flag is set to false before any work starts, so a cancel from an earlier run
                 // never carries over.
                 this.statusPtr = passStatus;
-                *((sbyte*) passStatus) = 0;
+                *passStatus = false;
                 // Jobs of 100 items or fewer never show a window. Refresh paints the window before
                 // the caller's loop holds the UI thread.
                 if (passDisplay && (passSize > 100))
@@ -77,8 +77,7 @@ namespace emissaryRT
             // 250 calls advance about 83 steps.
             if (passSize >= 100)
             {
-                this.progressResolution = (passSize - 1) / 100;
-                this.progressResolution++;
+                this.progressResolution = (passSize - 1) / 100 + 1;
                 this.progressBar1.Maximum = 100;
             }
             else
@@ -94,16 +93,16 @@ namespace emissaryRT
 
         public void incProgress()
         {
-            int num;
-            num = (this.progressCount + 1) % this.progressResolution;
-            this.progressCount = num;
+            this.progressCount = (this.progressCount + 1) % this.progressResolution;
             // Each full cycle of progressResolution calls adds one pending step.
-            num = ((num == 0) ? 1 : 0);
-            this.progressIncrease += num;
+            if (this.progressCount == 0)
+            {
+                this.progressIncrease++;
+            }
             // The bar updates at most every 50 ms, and pending steps build up until then. The
             // value is clamped because setting it above Maximum throws. DoEvents lets Cancel
             // clicks and repaints run.
-            if (this.updateWatch.ElapsedMilliseconds > 50L)
+            if (this.updateWatch.ElapsedMilliseconds > 50)
             {
                 if ((this.progressIncrease + this.progressBar1.Value) <= this.progressBar1.Maximum)
                 {
@@ -164,7 +163,7 @@ namespace emissaryRT
         /// </summary>
         private unsafe void cancelButton_Click(object sender, EventArgs e)
         {
-            *((sbyte*) this.statusPtr) = 1;
+            *this.statusPtr = true;
             base.Close();
         }
 
